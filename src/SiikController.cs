@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SiikController : ComboWordController {
+
+	/// <summary>
+	/// Destroies the word. Resets variables to standards then puts the 3d text off screen
+	/// </summary>
+	public override void DestroyWord() {
+		// Full alpha again so the word shows opaque when it is reused.
+		currentColour.a = 1.0f;
+		transform.position = new Vector3(-1000.0f, 0.0f, 0.0f);
+		GameObject.Find ("GameManager").GetComponent<GameManager>().DeactivateSiikCombo(this);
+		isActive = false;
+	}
+}
