@@ -266,6 +266,7 @@ public class EndScreenController : MonoBehaviour
 	public void MenuButtonPressed()
 	{
 		loadingScreen.transform.localPosition = new Vector3(0f, 0f, -60f);
+		Application.LoadLevel("Menu");
 	}
 	
 	public void OpenFeintButtonPressed ()

@@ -2059,7 +2059,7 @@ public class GameManager : MonoBehaviour
 			DoggyController tempZombie = tempPrefab_compo.GetComponent<DoggyController>();
 			
 			//custom script stuffs
-			tempZombie.SetScreenBounds(CalculateMaxHeight(), CalculateMinHeight(), CalculateMaxHorizValue(), CalculateMinHorizValue());
+			tempZombie.SetScreenBounds(CalculateMaxHorizValue(), CalculateMinHorizValue(), CalculateMaxHeight(), CalculateMinHeight());
 			tempZombie.SetStartPosition(GetRandomStartingPos());
 			
 			// add to active zombie

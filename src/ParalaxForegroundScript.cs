@@ -35,8 +35,8 @@ public class ParalaxForegroundScript : MonoBehaviour {
 		Vector3 delta = endPos - transform.position;
 		delta.Normalize();
 		
-		// Rotates at the base rotateSpeed. The randomised currentRotateSpeed is never used.
-		transform.Rotate(Vector3.forward, rotateSpeed*Time.deltaTime);
+		// Rotates at the speed randomised in Init.
+		transform.Rotate(Vector3.forward, currentRotateSpeed*Time.deltaTime);
 		transform.Translate(delta*currentMoveSpeed*Time.deltaTime, Space.World);
 		
 		if(IsOffScreen()){

@@ -723,6 +723,7 @@ public class TrailController: MonoBehaviour {
 	}
 
 	void PlaceGnomeBomb(Vector3 position) {
+		manager.ChangeBloodLevel (-50);
 		Vector3 pos = new Vector3(position.x, position.y, -250);
 		if (gnomeList.Count == 0) {
 			GameObject g = Instantiate(gnomeBombPrefab, pos, Quaternion.identity) as GameObject;
