@@ -60,18 +60,10 @@ public static class Program
 				Frames(1);
 				break;
 			case "press":
-				Press(string.Join(" ", words.Skip(1).Take(words.Length - 2)), words[words.Length - 1]);
-				Frames(1);
+				Engine.Frame(() => Press(string.Join(" ", words.Skip(1).Take(words.Length - 2)), words[words.Length - 1]));
 				break;
 			case "toggle":
-				GameObject button = GameObject.Find(rest);
-				if (button == null || button.GetComponent<UIStateToggleBtn>() == null)
-				{
-					Console.WriteLine("no toggle button " + rest);
-					return;
-				}
-				button.GetComponent<UIStateToggleBtn>().Tap();
-				Frames(1);
+				Engine.Frame(() => Toggle(rest));
 				break;
 			case "show":
 				Show();
@@ -88,6 +80,17 @@ public static class Program
 		{
 			Engine.Frame();
 		}
+	}
+
+	static void Toggle(string objectName)
+	{
+		GameObject button = GameObject.Find(objectName);
+		if (button == null || button.GetComponent<UIStateToggleBtn>() == null)
+		{
+			Console.WriteLine("no toggle button " + objectName);
+			return;
+		}
+		button.GetComponent<UIStateToggleBtn>().Tap();
 	}
 
 	/// <summary>

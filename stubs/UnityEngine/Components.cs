@@ -50,13 +50,6 @@ namespace UnityEngine
 		internal virtual Vector3 Centre() { return transform.position; }
 		internal virtual Vector3 Half() { return Vector3.zero; }
 
-		internal bool Overlaps(Collider other)
-		{
-			Vector3 gap = Centre() - other.Centre();
-			Vector3 reach = Half() + other.Half();
-			return System.Math.Abs(gap.x) < reach.x && System.Math.Abs(gap.y) < reach.y;
-		}
-
 		/// <summary>
 		/// Whether the segment from start to end, widened by radius, crosses the box in x and y.
 		/// </summary>
