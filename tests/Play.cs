@@ -1,0 +1,148 @@
+// Plays the program as a player does: the example's scene builders and commands, the engine's
+// frames, and what the screen and the log show.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+	[ModuleInitializer]
+	internal static void Init()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		Scenes.Register();
+	}
+
+	/// <summary>Runs example commands and returns what they printed.</summary>
+	public static string Run(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		var output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			foreach (string command in commands)
+			{
+				Program.Command(command);
+			}
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
+	/// <summary>Builds the scene as the program starts it, with a fixed random sequence.</summary>
+	public static string Load(string scene, int seed = 1)
+	{
+		UnityEngine.Random.seed = seed;
+		Engine.quitRequested = false;
+		TextWriter console = Console.Out;
+		Console.SetOut(TextWriter.Null);
+		Engine.Load(scene);
+		Console.SetOut(console);
+		return Run("wait 0.0167");
+	}
+
+	/// <summary>The level as the menu loads it for that game and map type.</summary>
+	public static GameManager Level(int gameType, int mapType, int seed = 1)
+	{
+		Manager.Instance().SetGameType(gameType);
+		Manager.Instance().SetMapType(mapType);
+		Load("Outside Level 1", seed);
+		return Get<GameManager>("GameManager");
+	}
+
+	/// <summary>The tap on the screen and the countdown.</summary>
+	public static string Begin()
+	{
+		return Run("press GameManager StartGamePressed", "wait 3.05");
+	}
+
+	public static T Get<T>(string name) where T : class
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	public static IEnumerable<T> All<T>() where T : class
+	{
+		return Engine.SceneObjects.Where(o => o.active).SelectMany(o => o.GetComponents<T>());
+	}
+
+	public static string Text(string name)
+	{
+		return Get<SpriteText>(name).Text;
+	}
+
+	/// <summary>Zombies in play and alive on the screen, the granny left out.</summary>
+	public static List<ZombieController> Walkers()
+	{
+		return All<ZombieController>().Where(z => !(z is GrannyController) && z.GetIsActive() && !z.IsKilled()
+			&& z.transform.position.x > -380 && z.transform.position.x < 380 && z.transform.position.y > -190).ToList();
+	}
+
+	public static string At(string command, Vector3 world)
+	{
+		return Run(command + " " + (world.x + 400).ToString(CultureInfo.InvariantCulture) + " " + (world.y + 240).ToString(CultureInfo.InvariantCulture));
+	}
+
+	/// <summary>A swipe in one stroke between two world points.</summary>
+	public static string Swipe(Vector3 from, Vector3 to)
+	{
+		return At("down", from) + At("move", to) + Run("up");
+	}
+
+	/// <summary>
+	/// A player who, for that long, taps whichever zombie, granny or cat is on the screen, and no dog.
+	/// </summary>
+	public static string Defend(float seconds)
+	{
+		var log = new StringWriter();
+		for (int frames = (int)Math.Round(seconds / Time.deltaTime); frames > 0; frames -= 2)
+		{
+			Vector3[] dogs = All<DoggyController>().Select(d => d.transform.position).ToArray();
+			Vector3 target = Walkers().Select(z => z.transform.position)
+				.Concat(All<GrannyController>().Where(g => g.GetIsActive()).Select(g => g.transform.position))
+				.Concat(All<CatController>().Select(c => c.transform.position))
+				.FirstOrDefault(p => p.x > -380 && p.x < 380 && dogs.All(d => Math.Abs(d.x - p.x) > 60 || Math.Abs(d.y - 30 - p.y) > 40));
+			log.Write(target == Vector3.zero ? Run("wait 0.0167", "wait 0.0167") : At("down", target) + Run("up"));
+		}
+		return log.ToString();
+	}
+
+	/// <summary>Progress as if saved by an earlier run with that kill total.</summary>
+	public static void Saved(int totalKills)
+	{
+		PreviewLabs.PlayerPrefs.SetInt("Total Zombie Kills", totalKills);
+		Manager.Instance().Load();
+	}
+
+	/// <summary>
+	/// A stroke along a row of the screen that crosses exactly that many one-life zombies, with room
+	/// to spare for the frames they walk meanwhile; null when no row has them.
+	/// </summary>
+	public static Vector3[] Row(int count)
+	{
+		List<ZombieController> walkers = Walkers();
+		for (float y = -120; y <= 220; y += 4)
+		{
+			List<float> near = walkers.Where(z => Math.Abs(z.transform.position.y - y) < 69).Select(z => z.transform.position.y).ToList();
+			List<float> lefts = walkers.Where(z => !(z is FatZombieController) && Math.Abs(z.transform.position.y - y) < 57)
+				.Select(z => z.transform.position.x - 33).OrderBy(x => x).ToList();
+			if (lefts.Count > count && near.Count == walkers.Count(z => Math.Abs(z.transform.position.y - y) < 57) && lefts[count] - lefts[count - 1] > 24)
+			{
+				return new[] { new Vector3(-395, y, 0), new Vector3((lefts[count] + lefts[count - 1]) / 2, y, 0) };
+			}
+		}
+		return null;
+	}
+}
