@@ -117,18 +117,108 @@ public class JobTests
 		string log = Play.Begin() + Play.Run("wait 2");
 		ZombieController zombie = Play.Walkers().First();
 		float x = zombie.transform.position.x;
-		Transform prop = Play.All<ParalaxForegroundScript>().First().transform;
-		Vector3 propAt = prop.position;
+		Vector3[] props = Play.All<ParalaxForegroundScript>().Select(p => p.transform.position).ToArray();
 		log += Play.Run("wait 0.5");
 		Assert.True(zombie.transform.position.x > x + 50);
-		Assert.NotEqual(propAt, prop.position);
+		Assert.NotEqual(props, Play.All<ParalaxForegroundScript>().Select(p => p.transform.position).ToArray());
 
-		log += Play.Defend(25);
-		Assert.Contains(Play.All<DoggyController>(), d => d.GetIsActive());
-		Assert.DoesNotContain(Play.All<ZombieController>(), z => z is FastZombieController && z.GetIsActive());
-		log += Play.Run("wait 1.5", "show");
-		Assert.Contains("sound Howl", log);
+		bool dogSeen = false;
+		for (int second = 0; second < 27; second++)
+		{
+			log += Play.Defend(1) + Play.Run("show");
+			dogSeen |= Play.All<DoggyController>().Any(d => d.GetIsActive());
+		}
+		Assert.True(dogSeen);
 		Assert.Contains("sound ZombieSound", log);
+		Assert.DoesNotContain(Play.All<ZombieController>(), z => z is FastZombieController && z.GetIsActive());
+		string howl = Play.Run("wait 0.6", "show");
+		Assert.Contains("sound Howl", howl);
 		Assert.Contains(Play.All<ZombieController>(), z => z is FastZombieController && z.GetIsActive());
+	}
+
+	[Fact]
+	public void ZombiesAtTheDefenceCostLifeShakeItAndTurnTheLifeRed()
+	{
+		GameManager manager = Play.Level(1, 0);
+		Play.Begin();
+		Transform fence = GameObject.Find("Fence").transform;
+		bool shook = false;
+		Play.Until(() => (shook |= fence.localPosition != new Vector3(300, 0, 0)) && manager.GetIsPaused());
+		SpriteText life = Play.Get<SpriteText>("LifeText");
+		Assert.Equal("0", life.Text);
+		Assert.Equal(80f, life.characterSize);
+		Assert.Equal(0f, life.color.g);
+		Play.Run("wait 1");
+		Assert.Equal(new Vector3(300, 0, 0), fence.localPosition);
+
+		manager = Play.Level(1, 1);
+		Play.Begin();
+		Transform bed = GameObject.Find("Bed").transform;
+		Play.Until(() => Play.Text("LifeText") != "99");
+		Play.Run("wait 0.0167");
+		Assert.NotEqual(new Vector3(25, 75, 0), bed.localPosition);
+	}
+
+	[Fact]
+	public void MacheteKillsWithSplattersFlashesSoundPointsAndBloodKnocksBackAndTransformsDogs()
+	{
+		Play.Level(1, 0);
+		Play.Begin();
+		ZombieController zombie = null;
+		Play.Until(() => (zombie = Play.Walkers().FirstOrDefault(z => z is GenericZombieController)) != null);
+		Vector3 at = zombie.transform.position;
+		string hit = Play.Swipe(at - new Vector3(60, 0, 0), at + new Vector3(60, 0, 0)) + Play.Run("wait 0.0167", "show");
+		Assert.True(zombie.IsKilled());
+		Assert.True(Play.Score() >= 1);
+		Assert.True(Play.Blood() >= 8);
+		Assert.Contains("sprite Splatter", hit);
+		Assert.Contains("sprite SwipeFlash(Clone)", hit);
+		Assert.Contains("sound Slice", hit);
+		Assert.Contains("sound GenericZombie(Clone)", hit);
+		Play.Run("wait 0.6");
+		Assert.False(zombie.gameObject.active);
+
+		ZombieController fat = null;
+		Play.Until(() => (fat = Play.Walkers().FirstOrDefault(z => z is FatZombieController && z.transform.position.x > -300)) != null);
+		float x = fat.transform.position.x;
+		Play.Run("wait 0.0167", "wait 0.0167");
+		float walked = fat.transform.position.x - x;
+		x = fat.transform.position.x;
+		Play.At("down", fat.transform.position);
+		Play.Run("up");
+		Assert.False(fat.IsKilled());
+		Assert.InRange(fat.transform.position.x - x, walked - 5.5f, walked - 4.5f);
+
+		DoggyController dog = null;
+		Play.Until(() => Play.Defend(0.1f) != null && (dog = Play.All<DoggyController>().FirstOrDefault(d => d.GetIsActive() && d.tag == "Doggy" && d.transform.position.x > -350 && d.transform.position.x < 0)) != null, 30);
+		Play.At("down", dog.transform.position - new Vector3(0, 30, 0));
+		Play.Run("up");
+		Assert.Equal("TransformedDoggy", dog.tag);
+		Play.Run("wait 0.6");
+		x = dog.transform.position.x;
+		Play.Run("wait 0.2");
+		Assert.InRange(dog.transform.position.x - x, 90, 110);
+	}
+
+	[Fact]
+	public void ThreeKillsInOneSwipePayABonusAndShowAWord()
+	{
+		Play.Level(1, 0);
+		Play.Begin();
+		int score = Play.Score();
+		var killed = Play.Stroke(3);
+		Assert.Equal(3, killed.Count);
+		string shown = Play.Run("show");
+		Assert.Equal(score + 3 + 10, Play.Score());
+		Assert.Matches("text (Juicy|Groovy)\\(Clone\\): (JUICY|GROOVY)!", shown);
+	}
+
+	[Fact]
+	public void BloodParticlesTakeOneRandomColour()
+	{
+		Play.Level(1, 0);
+		Color[] keys = Play.Get<ParticleAnimator>("BloodParticles").colorAnimation;
+		Assert.Equal(1f, keys[0].a);
+		Assert.All(keys, key => Assert.Equal(keys[0], key));
 	}
 }

@@ -86,7 +86,7 @@ static class Play
 	/// <summary>Zombies in play and alive on the screen, the granny left out.</summary>
 	public static List<ZombieController> Walkers()
 	{
-		return All<ZombieController>().Where(z => !(z is GrannyController) && z.GetIsActive() && !z.IsKilled()
+		return All<ZombieController>().Where(z => !(z is GrannyController) && !z.IsKilled()
 			&& z.transform.position.x > -380 && z.transform.position.x < 380 && z.transform.position.y > -190).ToList();
 	}
 
@@ -127,22 +127,57 @@ static class Play
 	}
 
 	/// <summary>
-	/// A stroke along a row of the screen that crosses exactly that many one-life zombies, with room
-	/// to spare for the frames they walk meanwhile; null when no row has them.
+	/// A stroke from the left edge along a row of the screen that crosses exactly that many one-life
+	/// zombies, with room to spare for the two frames they walk meanwhile; null when no row has them.
 	/// </summary>
 	public static Vector3[] Row(int count)
 	{
-		List<ZombieController> walkers = Walkers();
+		List<Vector3> zombies = All<ZombieController>().Where(z => !(z is GrannyController) && !z.IsKilled() && z.transform.position.x > -450)
+			.Select(z => z.transform.position + new Vector3(z is FatZombieController ? 2000 : 9, 0, 0)).ToList();
 		for (float y = -120; y <= 220; y += 4)
 		{
-			List<float> near = walkers.Where(z => Math.Abs(z.transform.position.y - y) < 69).Select(z => z.transform.position.y).ToList();
-			List<float> lefts = walkers.Where(z => !(z is FatZombieController) && Math.Abs(z.transform.position.y - y) < 57)
-				.Select(z => z.transform.position.x - 33).OrderBy(x => x).ToList();
-			if (lefts.Count > count && near.Count == walkers.Count(z => Math.Abs(z.transform.position.y - y) < 57) && lefts[count] - lefts[count - 1] > 24)
+			List<Vector3> band = zombies.Where(z => Math.Abs(z.y - y) < 69).ToList();
+			List<float> lefts = band.Where(z => z.x < 2000 && z.x > -420).Select(z => z.x - 33).OrderBy(x => x).ToList();
+			if (band.All(z => Math.Abs(z.y - y) < 57 && (z.x < -436 || z.x > -420)) && lefts.Count > count
+				&& lefts[count] - lefts[count - 1] > 24 && lefts[count] > -350)
 			{
 				return new[] { new Vector3(-395, y, 0), new Vector3((lefts[count] + lefts[count - 1]) / 2, y, 0) };
 			}
 		}
 		return null;
+	}
+
+	/// <summary>Frames until the condition holds, at most that long; what they printed.</summary>
+	public static string Until(Func<bool> condition, float seconds = 20)
+	{
+		var log = new StringWriter();
+		for (int frame = 0; frame < seconds / Time.deltaTime && !condition(); frame++)
+		{
+			log.Write(Run("wait 0.0167"));
+		}
+		Assert.True(condition());
+		return log.ToString();
+	}
+
+	/// <summary>Waits for a row of that many zombies, swipes it and returns those it killed.</summary>
+	public static List<ZombieController> Stroke(int count)
+	{
+		Vector3[] row = null;
+		Until(() => (row = Row(count)) != null);
+		List<ZombieController> alive = All<ZombieController>().Where(z => !z.IsKilled()).ToList();
+		Swipe(row[0], row[1]);
+		Run("wait 0.0167");
+		return alive.Where(z => z.IsKilled()).ToList();
+	}
+
+	public static int Score()
+	{
+		return int.Parse(Text("ScoreText"));
+	}
+
+	/// <summary>The blood level, read off the blood bar.</summary>
+	public static float Blood()
+	{
+		return GameObject.Find("BloodBar").transform.localPosition.x + 300;
 	}
 }
