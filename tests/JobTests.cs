@@ -1,4 +1,6 @@
 // One test a job of the game, each played through the example as a player plays it.
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -220,5 +222,172 @@ public class JobTests
 		Color[] keys = Play.Get<ParticleAnimator>("BloodParticles").colorAnimation;
 		Assert.Equal(1f, keys[0].a);
 		Assert.All(keys, key => Assert.Equal(keys[0], key));
+	}
+
+	[Fact]
+	public void ToolsUnlockedByBloodEachCostBloodAndFallBackToTheMachete()
+	{
+		GameManager manager = Play.Level(1, 0);
+		Play.Begin();
+		UIStateToggleBtn nuke = Play.Get<UIStateToggleBtn>("NukeButton");
+		Assert.False(Play.Get<UIStateToggleBtn>("GnomeButton").controlIsEnabled);
+		Play.Until(() => Play.Defend(0.05f) != null && nuke.controlIsEnabled, 60);
+
+		Play.Run("toggle NukeButton");
+		Assert.Equal(5, manager.GetCurrentWeapon());
+		float blood = Play.Blood();
+		List<ZombieController> onScreen = Play.Walkers();
+		Assert.Contains("sprite Nuke(Clone) 0 0", Play.Run("down 780 470", "up", "show"));
+		Play.Run("wait 0.2");
+		Assert.All(onScreen, z => Assert.True(z.IsKilled()));
+		Assert.Equal(1, manager.GetCurrentWeapon());
+		Assert.Equal(blood - 673, Play.Blood(), 1);
+
+		Play.Until(() => Play.Defend(0.05f) != null && Play.Blood() > 600, 60);
+		Play.Run("toggle MowerButton");
+		Assert.Contains("sprite Mower(Clone) 360 210", Play.Run("down 780 470", "move 760 450", "show"));
+		blood = Play.Blood();
+		Play.Run("wait 0.5");
+		Assert.Equal(blood - 50, Play.Blood(), 2);
+		Play.Until(() => manager.GetCurrentWeapon() == 1);
+		Assert.Null(GameObject.Find("Mower(Clone)"));
+		Play.Run("up");
+
+		Play.Run("toggle GunButton");
+		Assert.Equal(3, manager.GetCurrentWeapon());
+		blood = Play.Blood();
+		Assert.Contains("sprite Bullet(Clone) 520 -180", Play.Run("down 400 60", "show"));
+		Play.Run("wait 0.0167");
+		Assert.Equal(blood - 12, Play.Blood(), 1);
+		Play.Until(() => manager.GetCurrentWeapon() == 1);
+		Play.Run("up");
+
+		Play.Run("toggle GnomeButton");
+		Assert.Equal(2, manager.GetCurrentWeapon());
+		ZombieController zombie = null;
+		Play.Until(() => (zombie = Play.Walkers().FirstOrDefault(z => z.transform.position.x < -200 && !(z is FatZombieController))) != null);
+		Vector3 ahead = zombie.transform.position + new Vector3(100, 0, 0);
+		Assert.Contains("sprite GnomeBomb(Clone) " + System.Math.Round(ahead.x), Play.At("down", ahead) + Play.Run("up", "show"));
+		Play.Until(() => zombie.IsKilled(), 2);
+	}
+
+	[Fact]
+	public void PauseHoldsTheRoundResetReplaysItAndQuickEndSkipsToTheEndScreen()
+	{
+		GameManager manager = Play.Level(1, 0);
+		Play.Begin();
+		ZombieController zombie = null;
+		Play.Until(() => (zombie = Play.Walkers().FirstOrDefault()) != null);
+		Assert.Contains("sprite PauseScreen -9 0", Play.Run("press GameManager PauseButtonPressed", "show"));
+		Vector3 at = zombie.transform.position;
+		string time = Play.Text("TimeText");
+		Play.Run("wait 1");
+		Assert.Equal(at, zombie.transform.position);
+		Assert.Equal(time, Play.Text("TimeText"));
+		Assert.Contains("sprite PauseScreen 1800 0", Play.Run("press GameManager PlayButtonPressed", "wait 0.5", "show"));
+		Assert.NotEqual(at, zombie.transform.position);
+
+		Play.Run("wait 1", "press GameManager ResetLevel", "wait 0.6");
+		Assert.True(manager.GetIsPaused());
+		Assert.Empty(Play.Walkers());
+		Assert.Contains("text TapText: TAP TO START", Play.Run("show"));
+		Assert.Equal("90", Play.Text("TimeText"));
+		Play.Begin();
+		Assert.False(manager.GetIsPaused());
+
+		Play.Until(() => manager.GetIsPaused());
+		Play.Run("press GameManager PressedQuickEnd", "wait 0.5");
+		Assert.StartsWith("S C O R E", Play.Text("EndScoreText"));
+	}
+
+	[Fact]
+	public void LastStandEndsAtNinetySecondsAndSurvivalCarriesOnInsideThenEnds()
+	{
+		GameManager manager = Play.Level(1, 0);
+		Play.Begin();
+		Play.Defend(89.9f);
+		Assert.False(manager.GetIsPaused());
+		string end = Play.Run("wait 1", "show");
+		Assert.True(manager.GetIsPaused());
+		Assert.Contains("text TimeText: 0", end);
+		Assert.Contains("text EndGameText1: TIME'S UP SUKKA.", end);
+		Play.Until(() => Play.Text("EndScoreText") != "", 8);
+
+		manager = Play.Level(0, 0);
+		Play.Begin();
+		Play.Until(() => manager.GetIsPaused());
+		Assert.False(Play.Get<PackedSprite>("FallbackScreen").IsHidden());
+		Play.Until(() => manager.GetMapType() == 1, 5);
+		string inside = Play.Run("wait 0.0167", "show");
+		Assert.Contains("text LifeText: 99", inside);
+		Assert.True(Play.Get<UIStateToggleBtn>("GunButton").IsHidden());
+		Assert.True(Play.Get<UIStateToggleBtn>("NukeButton").IsHidden());
+		Assert.Contains("sprite Bed 25 75", inside);
+		Assert.Contains("text Countdown(Clone): 3", inside);
+		Play.Until(() => !manager.GetIsPaused(), 4);
+		Play.Until(() => manager.GetIsPaused());
+		Assert.Contains("text EndGameText1: GAME OVER MAN,", Play.Run("wait 1", "show"));
+	}
+
+	[Fact]
+	public void EndScreenCountsUpSubmitsScoresFlashesARankUpAndSlidesTheCollectionsIn()
+	{
+		Play.Saved(190);
+		Manager.Instance().rank3 = false;
+		Manager.Instance().outsideHighscore = 1;
+		GameManager manager = Play.Level(1, 0);
+		Play.Begin();
+		Play.Defend(3);
+		Play.Until(() => manager.GetIsPaused());
+		int score = Play.Score();
+		string log = Play.Run("press GameManager PressedQuickEnd") + Play.Until(() => Play.Text("EndScoreText") != "", 1);
+		int total = Manager.Instance().GetTotalZombieKills();
+		Assert.True(total > 200);
+		Assert.Contains("log OpenFeint SubmitHighScore " + score + " \"\" 775486 False", log);
+		Assert.Contains("log OpenFeint SubmitHighScore " + total + " \"Zombies Killed: " + total + "\" 796326 True", log);
+		Assert.Equal("TOTAL ZOMBIES JUICED " + total, Play.Text("KillCountText"));
+		Assert.Equal("ZOMBIES JUICED THIS ROUND " + (total - 190), Play.Text("CurrentKillText"));
+		Assert.Equal("B E S T : " + score, Play.Text("HighScoreText"));
+		Assert.NotEqual("S C O R E : " + score, Play.Text("EndScoreText"));
+		Play.Run("press End Screen SkipCountUp");
+		Assert.Equal("S C O R E : " + score, Play.Text("EndScoreText"));
+		Assert.False(Play.Get<SpriteText>("HighScorePopup").IsHidden());
+
+		string flashes = Play.Run("show", "wait 0.5", "show");
+		Assert.Contains("sound RankUpSound", flashes);
+		Assert.Single(flashes.Split('\n'), line => line.StartsWith("text RankUpText: RANK UP!"));
+
+		Play.Run("press End Screen CollectionsButtonPressed", "wait 0.5");
+		Assert.Equal(877.9681f, GameObject.Find("Collections Screen").transform.position.x, 2);
+		Assert.False(Play.Get<PackedSprite>("Coin3").IsHidden());
+		Play.Run("press End Screen CollectionsReturnButtonPressed", "wait 0.5");
+		Assert.Equal(2000f, GameObject.Find("Collections Screen").transform.position.x, 2);
+		Assert.Contains("log OpenFeint LaunchDashboard", Play.Run("press End Screen OpenFeintButtonPressed"));
+	}
+
+	[Fact]
+	public void ProgressIsSavedAndReadBackAtTheNextStartWithRanksRebuilt()
+	{
+		Play.Saved(0);
+		Manager.Instance().insideHighscore = 0;
+		GameManager manager = Play.Level(1, 1);
+		Play.Begin();
+		Play.Defend(2);
+		Play.Until(() => manager.GetIsPaused());
+		int score = Play.Score();
+		Play.Run("press GameManager PressedQuickEnd", "wait 0.5");
+		int kills = Manager.Instance().GetTotalZombieKills();
+		Assert.True(score > 0 && kills > 0);
+
+		string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
+		Assert.Contains("Inside Highscore=" + score + "\n", saved);
+		Assert.Contains("Total Zombie Kills=" + kills + "\n", saved);
+		Assert.Matches("Freakout Games Played=[1-9]", saved);
+		var restarted = (Manager)ScriptableObject.CreateInstance("Manager");
+		Assert.Equal(score, restarted.insideHighscore);
+		Assert.Equal(kills, restarted.GetTotalZombieKills());
+		Assert.True(restarted.rank2);
+		Assert.False(restarted.rank3);
+		Assert.False(restarted.GetDidRankUp());
 	}
 }
