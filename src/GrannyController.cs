@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The boss. She walks in from her spawn side and stops 300 units from the centre, then throws her
+/// The boss. She walks in from her spawn side and stands 300 units from the centre, then throws her
 /// cat at the defence every few seconds while the cat is not out. The GameManager drives her through
 /// PrivateUpdate while she is active.
 /// </summary>
@@ -43,10 +43,15 @@ public class GrannyController : ZombieController
 
 		if (!gameManager.GetIsPaused() && !isKilled && gameObject.active)
 		{
-			if (!isInPosition && myTransform.position.x > -300 && myTransform.position.x < 300)
+			// She stands within 300 units of the centre and walks back in when knocked out of it.
+			if (myTransform.position.x > -300 && myTransform.position.x < 300)
 			{
 				isInPosition = true;
 				currentMoveSpeed = 0f;
+			}
+			else
+			{
+				currentMoveSpeed = moveSpeed;
 			}
 
 			if (isInPosition && !cat.gameObject.active)

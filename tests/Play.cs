@@ -21,18 +21,31 @@ static class Play
 		Scenes.Register();
 	}
 
+	/// <summary>Seconds of frames run through Run.</summary>
+	public static float Clock;
+
 	/// <summary>Runs example commands and returns what they printed.</summary>
 	public static string Run(params string[] commands)
+	{
+		return Output(() =>
+		{
+			foreach (string command in commands)
+			{
+				Program.Command(command);
+				Clock += command.StartsWith("wait") ? float.Parse(command.Substring(5)) : command == "show" ? 0 : Time.deltaTime;
+			}
+		});
+	}
+
+	/// <summary>What the action printed.</summary>
+	public static string Output(Action action)
 	{
 		TextWriter console = Console.Out;
 		var output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			foreach (string command in commands)
-			{
-				Program.Command(command);
-			}
+			action();
 		}
 		finally
 		{
@@ -46,11 +59,8 @@ static class Play
 	{
 		UnityEngine.Random.seed = seed;
 		Engine.quitRequested = false;
-		TextWriter console = Console.Out;
-		Console.SetOut(TextWriter.Null);
-		Engine.Load(scene);
-		Console.SetOut(console);
-		return Run("wait 0.0167");
+		Clock = 0;
+		return Output(() => Engine.Load(scene)) + Run("wait 0.0167");
 	}
 
 	/// <summary>The level as the menu loads it for that game and map type.</summary>
@@ -62,10 +72,12 @@ static class Play
 		return Get<GameManager>("GameManager");
 	}
 
-	/// <summary>The tap on the screen and the countdown.</summary>
+	/// <summary>The tap on the screen and the countdown; the clock starts with the play.</summary>
 	public static string Begin()
 	{
-		return Run("press GameManager StartGamePressed", "wait 3.05");
+		string log = Run("press GameManager StartGamePressed", "wait 3.05");
+		Clock = 0;
+		return log;
 	}
 
 	public static T Get<T>(string name) where T : class
@@ -104,16 +116,16 @@ static class Play
 	/// <summary>
 	/// A player who, for that long, taps whichever zombie, granny or cat is on the screen, and no dog.
 	/// </summary>
-	public static string Defend(float seconds)
+	public static string Defend(float seconds, Func<Component, bool> spare = null)
 	{
 		var log = new StringWriter();
 		for (int frames = (int)Math.Round(seconds / Time.deltaTime); frames > 0; frames -= 2)
 		{
 			Vector3[] dogs = All<DoggyController>().Select(d => d.transform.position).ToArray();
-			Vector3 target = Walkers().Select(z => z.transform.position)
-				.Concat(All<GrannyController>().Where(g => g.GetIsActive()).Select(g => g.transform.position))
-				.Concat(All<CatController>().Select(c => c.transform.position))
-				.FirstOrDefault(p => p.x > -380 && p.x < 380 && dogs.All(d => Math.Abs(d.x - p.x) > 60 || Math.Abs(d.y - 30 - p.y) > 40));
+			Vector3 target = Walkers().Cast<Component>().Concat(All<GrannyController>().Where(g => g.GetIsActive()))
+				.Concat(All<CatController>()).Where(c => spare == null || !spare(c)).Select(c => c.transform.position)
+				.Where(p => p.x > -430 && p.x < 430).Select(p => new Vector3(Math.Max(-395, Math.Min(395, p.x)), p.y, 0))
+				.FirstOrDefault(p => dogs.All(d => Math.Abs(d.x - p.x) > 60 || Math.Abs(d.y - 30 - p.y) > 40));
 			log.Write(target == Vector3.zero ? Run("wait 0.0167", "wait 0.0167") : At("down", target) + Run("up"));
 		}
 		return log.ToString();
@@ -151,11 +163,12 @@ static class Play
 	public static string Until(Func<bool> condition, float seconds = 20)
 	{
 		var log = new StringWriter();
-		for (int frame = 0; frame < seconds / Time.deltaTime && !condition(); frame++)
+		bool met = false;
+		for (int frame = 0; frame < seconds / Time.deltaTime && !(met = condition()); frame++)
 		{
 			log.Write(Run("wait 0.0167"));
 		}
-		Assert.True(condition());
+		Assert.True(met);
 		return log.ToString();
 	}
 
