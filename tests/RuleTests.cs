@@ -266,20 +266,16 @@ public class MendTests
 	}
 
 	[Fact]
-	public void ADogMadeWhenThePoolIsEmptyStopsOnlyOnTheScreen()
+	public void DogsMadeWhenThePoolIsEmptyStopOnlyOnTheScreen()
 	{
 		Play.Level(0, 0);
 		Play.Begin();
-		Play.Until(() => Play.Defend(0.05f) != null && Engine.SceneObjects.Count(o => o.GetComponent<DoggyController>() != null) == 3, 60);
-		DoggyController dog = Engine.SceneObjects.Select(o => o.GetComponent<DoggyController>()).Last(d => d != null);
 		var stops = new List<Vector3>();
-		for (float end = Play.Clock + 20; Play.Clock < end; )
+		while (Play.Clock < 90)
 		{
 			Play.Defend(0.05f);
-			if (dog.GetComponent<PackedSprite>().GetCurAnim().index == 1)
-			{
-				stops.Add(dog.transform.position);
-			}
+			stops.AddRange(Engine.SceneObjects.Select(o => o.GetComponent<DoggyController>()).Where(d => d != null).Skip(2)
+				.Where(d => d.gameObject.active && d.GetComponent<PackedSprite>().GetCurAnim().index == 1).Select(d => d.transform.position));
 		}
 		Assert.NotEmpty(stops);
 		Assert.All(stops, p => Assert.InRange(p.x, -330, 330));
