@@ -203,16 +203,19 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ThreeKillsInOneSwipePayABonusAndShowAWord()
+	public void ThreeKillsInOneSwipePayABonusAndShowAWordEveryTime()
 	{
 		Play.Level(1, 0);
 		Play.Begin();
-		int score = Play.Score();
-		var killed = Play.Stroke(3);
-		Assert.Equal(3, killed.Count);
-		string shown = Play.Run("show");
-		Assert.Equal(score + 3 + 10, Play.Score());
-		Assert.Matches("text (Juicy|Groovy)\\(Clone\\): (JUICY|GROOVY)!", shown);
+		for (int combo = 0; combo < 3; combo++)
+		{
+			int score = Play.Score();
+			List<ZombieController> killed = Play.Stroke(3);
+			Assert.InRange(killed.Count, 3, 4);
+			Assert.Equal(score + Play.Points(killed) + 10, Play.Score());
+			Assert.Matches("text (Juicy|Groovy)\\(Clone\\): (JUICY|GROOVY)!", Play.Run("show"));
+			Play.Defend(2.1f);
+		}
 	}
 
 	[Fact]

@@ -139,8 +139,9 @@ static class Play
 	}
 
 	/// <summary>
-	/// A stroke from the left edge along a row of the screen that crosses exactly that many one-life
-	/// zombies, with room to spare for the two frames they walk meanwhile; null when no row has them.
+	/// A stroke from the left edge along a row of the screen that crosses exactly that many zombies
+	/// with one life, with room to spare for the two frames they walk meanwhile; null when no row has
+	/// them. Fat zombies on the way are not counted.
 	/// </summary>
 	public static Vector3[] Row(int count)
 	{
@@ -157,6 +158,12 @@ static class Play
 			}
 		}
 		return null;
+	}
+
+	/// <summary>What the kills paid: two points for a fat zombie, one for the rest.</summary>
+	public static int Points(IEnumerable<ZombieController> killed)
+	{
+		return killed.Sum(z => z is FatZombieController ? 2 : 1);
 	}
 
 	/// <summary>Frames until the condition holds, at most that long; what they printed.</summary>

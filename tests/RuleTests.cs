@@ -11,11 +11,6 @@ public class ComboRules
 		return kills >= 3 && kills <= 4 ? 10 : kills >= 5 && kills <= 6 ? 20 : kills == 10 ? 100 : kills >= 7 ? 50 : 0;
 	}
 
-	static int Points(IEnumerable<ZombieController> killed)
-	{
-		return killed.Sum(z => z is FatZombieController ? 2 : 1);
-	}
-
 	[Fact]
 	public void EachComboLengthPaysItsTierWordAndDoubleBlood()
 	{
@@ -55,7 +50,7 @@ public class ComboRules
 			List<ZombieController> killed = alive.Where(z => z.IsKilled()).ToList();
 			if (killed.Count >= 3 && killed.Contains(fat) && killed.Count(z => z is FatZombieController) == 1)
 			{
-				Assert.Equal(score + Points(killed) + Bonus(killed.Count), Play.Score());
+				Assert.Equal(score + Play.Points(killed) + Bonus(killed.Count), Play.Score());
 				Assert.Equal(blood + 8 * (killed.Count - 1), Play.Blood(), 1);
 				return;
 			}
@@ -88,7 +83,7 @@ public class ComboRules
 		List<ZombieController> killed = alive.Where(z => z.IsKilled()).ToList();
 		Assert.Subset(new HashSet<ZombieController>(killed), new HashSet<ZombieController>(pack));
 		Assert.Contains("text PackKill(Clone): PACK KILL!", shown);
-		Assert.Equal(score + 2 * Points(killed) + Bonus(killed.Count), Play.Score());
+		Assert.Equal(score + 2 * Play.Points(killed) + Bonus(killed.Count), Play.Score());
 	}
 }
 
@@ -149,6 +144,23 @@ public class WeaponRules
 		Play.Until(() => fat.transform.position.x > gnome.x - 75, 2);
 		Play.Run("wait 0.0167");
 		Assert.True(fat.IsKilled());
+	}
+
+	[Fact]
+	public void AGnomeStopsAChargingDog()
+	{
+		GameManager manager = Play.Level(1, 0);
+		Play.Begin();
+		DoggyController dog = null;
+		Play.Until(() => Play.Defend(0.05f) != null && Play.Blood() > 150 && (dog = Play.All<DoggyController>()
+			.FirstOrDefault(d => d.GetIsActive() && d.tag == "Doggy" && d.transform.position.x > -350 && d.transform.position.x < -100 && d.transform.position.y > -60)) != null, 60);
+		Play.At("down", dog.transform.position - new Vector3(0, 30, 0));
+		Play.Run("up", "toggle GnomeButton");
+		Play.At("down", dog.transform.position + new Vector3(200, -30, 0));
+		Play.Run("up");
+		int score = Play.Score();
+		Play.Until(() => !dog.gameObject.active, 2);
+		Assert.True(Play.Score() >= score + 20);
 	}
 }
 
