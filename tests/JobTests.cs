@@ -213,7 +213,8 @@ public class JobTests
 			List<ZombieController> killed = Play.Stroke(3);
 			Assert.InRange(killed.Count, 3, 4);
 			Assert.Equal(score + Play.Points(killed) + 10, Play.Score());
-			Assert.Matches("text (Juicy|Groovy)\\(Clone\\): (JUICY|GROOVY)!", Play.Run("show"));
+			Assert.Contains(Play.All<ComboWordController>(), word => (word is JuicyController || word is GroovyController)
+				&& word.transform.position.x > -400 && word.transform.position.x < 400);
 			Play.Defend(2.1f);
 		}
 	}

@@ -172,7 +172,7 @@ public class ProgressRules
 		Manager manager = Manager.Instance();
 		Play.Saved(200);
 		manager.rank2 = true;
-		manager.rank3 = false;
+		manager.rank3 = manager.rank4 = false;
 		manager.ResetDidRankUp();
 		manager.AddToTotalZombieKills(0);
 		Assert.False(manager.rank3);
