@@ -102,28 +102,10 @@ public class PackedSprite : SpriteBase
 {
 }
 
-public class SpriteText : MonoBehaviour
+public class SpriteText : SpriteBase
 {
 	public string Text = "";
 	public float characterSize = 48f;
-	public Color color = new Color(1f, 1f, 1f, 1f);
-
-	bool hidden;
-
-	public void Hide(bool tf)
-	{
-		hidden = tf;
-	}
-
-	public bool IsHidden()
-	{
-		return hidden;
-	}
-
-	public void SetColor(Color c)
-	{
-		color = c;
-	}
 
 	public void SetCharacterSize(float size)
 	{
