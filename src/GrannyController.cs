@@ -24,7 +24,6 @@ public class GrannyController : ZombieController
 		isKilled = false;
 		isHound = false;
 
-		damageDone = 0;
 		pointsValue = 20;
 		bloodValue = 50;
 
