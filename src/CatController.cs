@@ -52,10 +52,9 @@ public class CatController : MonoBehaviour
 			Vector3 fromTo = targetPos - myTransform.position;
 			fromTo.Normalize();
 			
-			if (fromTo.x < 0)
+			if (fromTo.x < 0 && rotateSpeed < 0)
 			{
-				// Flips sign every frame the target lies to the left, so the spin alternates
-				// direction each frame.
+				// Spins the other way while the target lies to the left.
 				rotateSpeed *= -1;
 			}
 			
@@ -155,9 +154,8 @@ public class CatController : MonoBehaviour
 		moveSpeed = 400;
 		rotateSpeed = -500;
 		isKilled = false;
-		// Cleared here but only invincibility from Start is true; reuse via SetStartPos starts
-		// vulnerable.
-		isInvincible = false;
+		// Each reuse via SetStartPos starts invincible again, as the first life does.
+		isInvincible = true;
 		didHitDefenceObject = false;
 		sprite.StopAnim();
 	}

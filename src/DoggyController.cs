@@ -273,6 +273,12 @@ public class DoggyController : MonoBehaviour {
 			attackType = 2;	
 		}
 		
+		// A dog sent away keeps leaving.
+		if (doLeave)
+		{
+			attackType = 1;
+		}
+		
 		if (attackType == 1)
 		{
 			targetPos = new Vector3(-650, myTransform.position.y, myTransform.position.z);
@@ -494,6 +500,7 @@ public class DoggyController : MonoBehaviour {
 	
 	public void Leave()
 	{
+		doLeave = true;
 		targetPos = new Vector3(-650, myTransform.position.y, myTransform.position.z);	
 	}
 	

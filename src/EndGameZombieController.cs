@@ -31,8 +31,8 @@ public class EndGameZombieController : MonoBehaviour
 		
 		transitionStarted = false;
 		
-		endGameText1.Hide(false);
-		endGameText2.Hide(false);
+		endGameText1.Hide(true);
+		endGameText2.Hide(true);
 		
 		singleLineText1Pos = new Vector3(-59.5f, 0f, -0.1f);
 		doubleLineText1Pos = new Vector3(-59.5f, 41f, -0.1f);

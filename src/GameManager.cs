@@ -746,7 +746,7 @@ public class GameManager : MonoBehaviour
 		
 		// BLOOD
 		maxBloodLevel = (int)nukeButton.transform.localPosition.x - (int)machetePosition.x + 25;
-		currentBloodLevel = 0f;
+		currentBloodLevel = Manager.Instance().GetBloodLevel();
 		// Re-read after the activation points are computed; the values are the same as before
 		// because nothing in between moves bloodDecal.
 		bloodTransform = bloodDecal.transform;
@@ -2151,32 +2151,42 @@ public class GameManager : MonoBehaviour
 
 	
 	/// <summary>
-	/// Sends every active word of these lists its destroy request. Entries are not removed from the
-	/// lists here.
+	/// Sends every active word of these lists its destroy request. Each word's DestroyWord hands it
+	/// back and so removes it from its list, which is why each list is walked from its end.
 	/// </summary>
 	protected void DeactivateAllComboWords()
 	{
-		for(int i = 0; i < juicyActiveList.Count; i++)
+		for(int i = juicyActiveList.Count - 1; i >= 0; i--)
 		{
 			juicyActiveList[i].DestroyWord();
 		}
 
-		for(int i = 0; i < monsterActiveList.Count; i++)
+		for(int i = groovyActiveList.Count - 1; i >= 0; i--)
+		{
+			groovyActiveList[i].DestroyWord();
+		}
+
+		for(int i = graveyardActiveList.Count - 1; i >= 0; i--)
+		{
+			graveyardActiveList[i].DestroyWord();
+		}
+
+		for(int i = monsterActiveList.Count - 1; i >= 0; i--)
 		{
 			monsterActiveList[i].DestroyWord();
 		}
 
-		for(int i = 0; i < packKillActiveList.Count; i++)
+		for(int i = packKillActiveList.Count - 1; i >= 0; i--)
 		{
 			packKillActiveList[i].DestroyWord();
 		}
 
-		for(int i = 0; i < siikActiveList.Count; i++)
+		for(int i = siikActiveList.Count - 1; i >= 0; i--)
 		{
 			siikActiveList[i].DestroyWord();
 		}
 
-		for(int i = 0; i < slaughterActiveList.Count; i++)
+		for(int i = slaughterActiveList.Count - 1; i >= 0; i--)
 		{
 			slaughterActiveList[i].DestroyWord();
 		}

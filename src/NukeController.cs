@@ -28,7 +28,7 @@ public class NukeController : MonoBehaviour {
 			
 			// Alpha falls from 1 to 0 as time drains; 1.0 s left gives 0.5.
 			float alpha = currentFadeOutTime / fadeOutTimer;
-			Color setColour = new Color(129, 255, 255, alpha);
+			Color setColour = new Color(129f / 255f, 1f, 1f, alpha);
 			
 			mySprite.SetColor(setColour);
 		}

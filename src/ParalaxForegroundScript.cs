@@ -86,7 +86,7 @@ public class ParalaxForegroundScript : MonoBehaviour {
 		if(direction == 0)
 			return rotateSpeed + Random.Range(-100.0f, 100.0f);
 		else
-			return rotateSpeed + Random.Range(-100.0f, 100.0f)*-1;
+			return (rotateSpeed + Random.Range(-100.0f, 100.0f))*-1;
 	}
 	
 	/// <summary>

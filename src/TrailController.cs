@@ -260,11 +260,11 @@ public class TrailController: MonoBehaviour {
 				switch (manager.GetCurrentWeapon ()) {
 				case 1:
 					Vector3 firstUsePosition = Input.mousePosition;
-					firstUsePosition.z = 0;
+					firstUsePosition.z = -250;
 					firstUsePosition.x -= Screen.width / 2;
 					firstUsePosition.y -= Screen.height / 2;
-					firstUsePosition.x = firstUsePosition.x * (800 / Screen.width);
-					firstUsePosition.y = firstUsePosition.y * (480 / Screen.height);
+					firstUsePosition.x = firstUsePosition.x * (800f / Screen.width);
+					firstUsePosition.y = firstUsePosition.y * (480f / Screen.height);
 					currentPosition = firstUsePosition;
 					previousPosition = firstUsePosition;
 					// Screen coordinates are shifted to be centred on the screen and scaled to an
@@ -286,8 +286,8 @@ public class TrailController: MonoBehaviour {
 					g.z = 380;
 					g.x -= Screen.width / 2;
 					g.y -= Screen.height / 2;
-					g.x = g.x * (800 / Screen.width);
-					g.y = g.y * (480 / Screen.height);
+					g.x = g.x * (800f / Screen.width);
+					g.y = g.y * (480f / Screen.height);
 					if (g.y > -115) {
 						PlaceGnomeBomb (g);
 					}
@@ -295,9 +295,9 @@ public class TrailController: MonoBehaviour {
 
 				case 3:
 					Vector3 fPosition = Input.mousePosition;
-					float fY = fPosition.y - Screen.height/2;
-					// The first shot fires at press time using unscaled screen height relative to
-					// the centre.
+					float fY = (fPosition.y - Screen.height/2) * (480f / Screen.height);
+					// The first shot fires at press time at the pointer's height, scaled like the
+					// held shots.
 					if (fY > -200) {
 						ShootBullet (fY);
 					}
@@ -308,8 +308,8 @@ public class TrailController: MonoBehaviour {
 					i.z = -250;
 					i.x -= Screen.width/2;
 					i.y -= Screen.height/2;
-					i.x = i.x * (800 / Screen.width);
-					i.y = i.y * (480 / Screen.height);
+					i.x = i.x * (800f / Screen.width);
+					i.y = i.y * (480f / Screen.height);
 					// The mower is started and placed only for presses above y -180.
 					if (i.y > -180) {
 						mower.StartUp ();
@@ -323,8 +323,8 @@ public class TrailController: MonoBehaviour {
 					j.z = -250;
 					j.x -= Screen.width/2;
 					j.y -= Screen.height/2;
-					j.x = j.x * (800 / Screen.width);
-					j.y = j.y * (480 / Screen.height);
+					j.x = j.x * (800f / Screen.width);
+					j.y = j.y * (480f / Screen.height);
 					if (j.y > -180) {
 						Debug.Log("Nuke pressed at: " + j);
 						nuke.Explode ();
@@ -344,8 +344,8 @@ public class TrailController: MonoBehaviour {
 					usePosition.z = -250;
 					usePosition.x -= Screen.width/2;
 					usePosition.y -= Screen.height/2;
-					usePosition.x = usePosition.x * (800 / Screen.width);
-					usePosition.y = usePosition.y * (480 / Screen.height);
+					usePosition.x = usePosition.x * (800f / Screen.width);
+					usePosition.y = usePosition.y * (480f / Screen.height);
 
 					// A press below y -200 does not start a swipe, but dragging upward past that
 					// line starts one here on the first qualifying frame.
@@ -392,6 +392,7 @@ public class TrailController: MonoBehaviour {
 							firstAngleCheck = true;
 						}
 					} else {
+						currentStillTime = stillTimer;
 						manager.SetComboActive (true);
 					}
 
@@ -424,7 +425,9 @@ public class TrailController: MonoBehaviour {
 						float difference = angle - previousAngle;
 
 						if (difference > 180) {
-							difference = 180 - difference;
+							difference -= 360;
+						} else if (difference < -180) {
+							difference += 360;
 						}
 
 						// The first measurement after a reset only seeds previousAngle, so a new
@@ -461,7 +464,7 @@ public class TrailController: MonoBehaviour {
 						// pointer's current height; releasing resets the timer so the next hold
 						// waits a full interval.
 						float y = (Input.mousePosition.y - Screen.height/2);
-						y *= 480 / Screen.height;
+						y *= 480f / Screen.height;
 						ShootBullet (y);
 						currentBulletTime = bulletTimer;
 					}
@@ -472,8 +475,8 @@ public class TrailController: MonoBehaviour {
 					f.z = -250;
 					f.x -= Screen.width/2;
 					f.y -= Screen.height/2;
-					f.x = f.x * (800 / Screen.width);
-					f.y = f.y * (480 / Screen.height);
+					f.x = f.x * (800f / Screen.width);
+					f.y = f.y * (480f / Screen.height);
 					// The mower follows the pointer only above y -220; below that it stops
 					// updating but blood still drains.
 					if (mowerObject != null && f.y > -220) {
@@ -498,6 +501,7 @@ public class TrailController: MonoBehaviour {
 					angle = 0;
 					firstAngleCheck = true;
 					swipeNotActive = true;
+					currentStillTime = stillTimer;
 					break;
 				case 3:
 					currentBulletTime = bulletTimer;
@@ -779,12 +783,16 @@ public class TrailController: MonoBehaviour {
 		while (activeFlashOnes.Count != 0) {
 			if (activeFlashOnes [0] != null) {
 				activeFlashOnes [0].DestroyFlash ();
+				swipeFlashOnes.Add (activeFlashOnes [0]);
 			}
+			activeFlashOnes.RemoveAt (0);
 		}
 		while (activeSplatters.Count != 0) {
 			if (activeSplatters [0] != null) {
 				activeSplatters [0].DestroySplatter ();
+				availableSplatters.Add (activeSplatters [0]);
 			}
+			activeSplatters.RemoveAt (0);
 		}
 	}
 

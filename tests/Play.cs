@@ -150,7 +150,7 @@ static class Play
 		for (float y = -120; y <= 220; y += 4)
 		{
 			List<Vector3> band = zombies.Where(z => Math.Abs(z.y - y) < 69).ToList();
-			List<float> lefts = band.Where(z => z.x < 2000 && z.x > -420).Select(z => z.x - 33).OrderBy(x => x).ToList();
+			List<float> lefts = band.Where(z => z.x < 1000 && z.x > -420).Select(z => z.x - 33).OrderBy(x => x).ToList();
 			if (band.All(z => Math.Abs(z.y - y) < 57 && (z.x < -436 || z.x > -420)) && lefts.Count > count
 				&& lefts[count] - lefts[count - 1] > 24 && lefts[count] > -350)
 			{

@@ -61,7 +61,7 @@ public class ComboRules
 	[Fact]
 	public void KillingTheWholeHoundPackInOneComboPaysItsPointsAgain()
 	{
-		GameManager manager = Play.Level(1, 0, 4);
+		GameManager manager = Play.Level(1, 0);
 		Play.Begin();
 		Play.Defend(29.5f);
 		List<ZombieController> pack = null;
@@ -70,8 +70,7 @@ public class ComboRules
 			&& pack.All(z => z.transform.position.x > 250), 5);
 		int score = Play.Score();
 		List<ZombieController> alive = Play.All<ZombieController>().Where(z => !z.IsKilled()).ToList();
-		// A stroke has to set off to the right, so this one bends down through the pile 25 degrees a
-		// frame.
+		// The stroke bends down through the pile 25 degrees a frame, under the 30 that break a combo.
 		float top = pack.Max(z => z.transform.position.y) + 40;
 		Play.At("down", new Vector3(215, top, 0));
 		Play.At("move", new Vector3(242, top - 13, 0));
