@@ -166,6 +166,7 @@ public class JobTests
 	{
 		Play.Level(1, 0);
 		Play.Begin();
+		Assert.DoesNotContain("sound Slice", Play.Run("down 400 400", "show", "up"));
 		ZombieController zombie = null;
 		Play.Until(() => (zombie = Play.Walkers().FirstOrDefault(z => z is GenericZombieController)) != null);
 		Vector3 at = zombie.transform.position;
@@ -217,6 +218,26 @@ public class JobTests
 				&& word.transform.position.x > -400 && word.transform.position.x < 400);
 			Play.Defend(2.1f);
 		}
+
+		// A stroke to the left, six small steps and then a wobble across the 180 degree line, is still
+		// one stroke through the row.
+		Vector3[] row = null;
+		Play.Until(() => (row = Play.Row(3)) != null);
+		int before = Play.Score();
+		List<ZombieController> alive = Play.All<ZombieController>().Where(z => !z.IsKilled()).ToList();
+		Play.At("down", row[1]);
+		for (int inch = 1; inch <= 6; inch++)
+		{
+			Play.At("move", row[1] - new Vector3(inch, 0, 0));
+		}
+		Play.At("move", row[1] + (row[0] - row[1]) * 0.25f + new Vector3(0, 1, 0));
+		Play.At("move", row[1] + (row[0] - row[1]) * 0.5f - new Vector3(0, 1, 0));
+		Play.At("move", row[1] + (row[0] - row[1]) * 0.75f + new Vector3(0, 1, 0));
+		Play.At("move", row[0]);
+		Play.Run("up", "wait 0.0167");
+		List<ZombieController> cut = alive.Where(z => z.IsKilled()).ToList();
+		Assert.InRange(cut.Count, 3, 4);
+		Assert.Equal(before + Play.Points(cut) + 10, Play.Score());
 	}
 
 	[Fact]
@@ -248,8 +269,11 @@ public class JobTests
 		Assert.Equal(blood - 673, Play.Blood(), 1);
 
 		Play.Until(() => Play.Defend(0.05f) != null && Play.Blood() > 600, 60);
+		// On a screen of twice the size the tools still land at the pointer.
+		Screen.width = 1600;
+		Screen.height = 960;
 		Play.Run("toggle MowerButton");
-		Assert.Contains("sprite Mower(Clone) 360 210", Play.Run("down 780 470", "move 760 450", "show"));
+		Assert.Contains("sprite Mower(Clone) 360 210", Play.Run("down 1560 940", "move 1520 900", "show"));
 		blood = Play.Blood();
 		Play.Run("wait 0.5");
 		Assert.Equal(blood - 50, Play.Blood(), 2);
@@ -260,11 +284,16 @@ public class JobTests
 		Play.Run("toggle GunButton");
 		Assert.Equal(3, manager.GetCurrentWeapon());
 		blood = Play.Blood();
-		Assert.Contains("sprite Bullet(Clone) 520 -180", Play.Run("down 400 60", "show"));
+		Assert.Contains("sprite Bullet(Clone) 520 -180", Play.Run("down 800 120", "show"));
 		Play.Run("wait 0.0167");
 		Assert.Equal(blood - 12, Play.Blood(), 1);
+		string[] shots = Play.Run("wait 0.2", "show").Split('\n').Where(line => line.StartsWith("sprite Bullet")).ToArray();
+		Assert.True(shots.Length > 1);
+		Assert.All(shots, line => Assert.EndsWith(" -180", line));
 		Play.Until(() => manager.GetCurrentWeapon() == 1);
 		Play.Run("up");
+		Screen.width = 800;
+		Screen.height = 480;
 
 		Play.Run("toggle GnomeButton");
 		Assert.Equal(2, manager.GetCurrentWeapon());

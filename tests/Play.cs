@@ -58,6 +58,8 @@ static class Play
 	public static string Load(string scene, int seed = 1)
 	{
 		UnityEngine.Random.seed = seed;
+		Screen.width = 800;
+		Screen.height = 480;
 		Engine.quitRequested = false;
 		Clock = 0;
 		return Output(() => Engine.Load(scene)) + Run("wait 0.0167");

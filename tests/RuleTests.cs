@@ -204,6 +204,13 @@ public class ProgressRules
 			((Manager)ScriptableObject.CreateInstance("Manager")).SetCurrentDoggyKills(12);
 		});
 		Assert.Single(log.Split('\n'), line => line == "log OpenFeint UnlockAchievement 1045102");
+
+		// The gun's achievement is its own, not the top rank's.
+		PreviewLabs.PlayerPrefs.SetBool("Kill 100 With Gun", false);
+		PreviewLabs.PlayerPrefs.SetBool("rank 20", false);
+		var fresh = (Manager)ScriptableObject.CreateInstance("Manager");
+		string sent = Play.Output(() => { fresh.UnlockKill100WithGun(); fresh.UnlockRank20(); });
+		Assert.Equal(2, sent.Split('\n').Where(line => line.StartsWith("log OpenFeint UnlockAchievement")).Distinct().Count());
 	}
 
 	static int Round(int gameType, int mapType)
@@ -241,7 +248,7 @@ public class GrannyRules
 	[Fact]
 	public void TheGrannyComesInEachMinuteWindowOfSurvivalBehindHerWarningAndThrowsHerCat()
 	{
-		GameManager manager = Play.Level(0, 0);
+		GameManager manager = Play.Level(0, 0, 15);
 		Play.Begin();
 		GrannyController granny = Play.All<GrannyController>().Single();
 		CatController cat = Play.All<GrannyController>().Any() ? Engine.SceneObjects.Select(o => o.GetComponent<CatController>()).Single(c => c != null) : null;
@@ -250,6 +257,16 @@ public class GrannyRules
 		Play.Until(() => Play.Defend(0.05f, c => c is GrannyController) != null && granny.GetIsActive(), 31);
 		Assert.InRange(Play.Clock, 60, 90);
 		Assert.Matches("sprite BossWarning -367 ", Play.Run("show"));
+		// The dogs she finds are sent off the left edge and keep going until they are gone.
+		List<DoggyController> dogs = Play.All<DoggyController>().Where(d => d.GetIsActive()).ToList();
+		Assert.NotEmpty(dogs);
+		while (dogs.Count > 0)
+		{
+			Dictionary<DoggyController, float> xs = dogs.ToDictionary(d => d, d => d.transform.position.x);
+			Play.Defend(0.05f, c => c is GrannyController);
+			dogs.RemoveAll(d => !d.GetIsActive());
+			Assert.All(dogs, d => Assert.True(d.transform.position.x <= xs[d]));
+		}
 		Play.Until(() => Play.Defend(0.05f, c => c is GrannyController) != null && granny.GetIsInPosition(), 10);
 		Assert.True(granny.transform.position.x > -300);
 		Assert.Contains("sprite BossWarning -1000 0", Play.Run("wait 0.0167", "show"));
