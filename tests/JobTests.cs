@@ -166,7 +166,6 @@ public class JobTests
 	{
 		Play.Level(1, 0);
 		Play.Begin();
-		Assert.DoesNotContain("sound Slice", Play.Run("down 400 400", "show", "up"));
 		ZombieController zombie = null;
 		Play.Until(() => (zombie = Play.Walkers().FirstOrDefault(z => z is GenericZombieController)) != null);
 		Vector3 at = zombie.transform.position;

@@ -260,13 +260,14 @@ public class GrannyRules
 		// The dogs she finds are sent off the left edge and keep going until they are gone.
 		List<DoggyController> dogs = Play.All<DoggyController>().Where(d => d.GetIsActive()).ToList();
 		Assert.NotEmpty(dogs);
-		while (dogs.Count > 0)
+		while (dogs.Count > 0 && Play.Clock < 100)
 		{
 			Dictionary<DoggyController, float> xs = dogs.ToDictionary(d => d, d => d.transform.position.x);
 			Play.Defend(0.05f, c => c is GrannyController);
 			dogs.RemoveAll(d => !d.GetIsActive());
 			Assert.All(dogs, d => Assert.True(d.transform.position.x <= xs[d]));
 		}
+		Assert.Empty(dogs);
 		Play.Until(() => Play.Defend(0.05f, c => c is GrannyController) != null && granny.GetIsInPosition(), 10);
 		Assert.True(granny.transform.position.x > -300);
 		Assert.Contains("sprite BossWarning -1000 0", Play.Run("wait 0.0167", "show"));
