@@ -50,12 +50,12 @@ public class BimboZombieController : GenericZombieController
 		
 		currentMoveSpeed = moveSpeed = Random.Range(200f, 300f);
 		
-		float magnitude = Random.Range(-0.15f, 0.15f);
+		float variance = Random.Range(-0.15f, 0.15f);
 		
 		// This overwrites the aimed heading's y and z, so only x keeps the aim and the vector is
 		// no longer normalized.
-		curHeading.y = magnitude;
-		curHeading.z = magnitude;
+		curHeading.y = variance;
+		curHeading.z = variance;
 		
 		myState = ZOMBIE_STATE.ZOMBIE_RUN;
 		variationTimer = Random.Range(0.0f, 2.0f);

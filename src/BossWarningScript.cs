@@ -41,9 +41,9 @@ public class BossWarningScript : MonoBehaviour
 		if (doFadeIn && currentFadeTime > 0)
 		{
 			// With fadeTime 0.6 and 0.15 left, alpha is 0.45 / 0.6 = 0.75.
-			float colour = (fadeTime - currentFadeTime) / fadeTime;
+			float alpha = (fadeTime - currentFadeTime) / fadeTime;
 			
-			currentColour.a = colour;
+			currentColour.a = alpha;
 			sprite.SetColor(currentColour);
 		}
 		else if (doFadeIn && currentFadeTime <= 0)
@@ -54,9 +54,9 @@ public class BossWarningScript : MonoBehaviour
 		else if (!doFadeIn && currentFadeTime > 0)
 		{
 			// Fade-out mirrors fade-in, so 0.15 left gives alpha 0.25.
-			float colour = 1.0f - ((fadeTime - currentFadeTime) / fadeTime);
+			float alpha = 1.0f - ((fadeTime - currentFadeTime) / fadeTime);
 			
-			currentColour.a = colour;
+			currentColour.a = alpha;
 			sprite.SetColor(currentColour);
 		}
 		else if (!doFadeIn && currentFadeTime <= 0)

@@ -70,7 +70,7 @@ public class DoggyController : MonoBehaviour {
 		// Kill-tally type id passed to AddToZombieKills when a gnome stops the charge.
 		zombieType = 9;
 		myTransform = transform;
-		mySprite = (PackedSprite) GetComponent<PackedSprite>();
+		mySprite = GetComponent<PackedSprite>();
 		myState = DOGGY_STATE.DOGGY_RUN;
 		mySprite.SetAnimCompleteDelegate( AnimComplete );
 		gameManagerObject = GameObject.Find ("GameManager");
@@ -120,8 +120,8 @@ public class DoggyController : MonoBehaviour {
 		// Only the y of the first heading is jittered by up to 0.15; the next PrivateUpdate
 		// recomputes the heading toward the target.
 		curHeading = (targetPos - myTransform.position).normalized;
-		float xRandVal = Random.Range(-0.15f,0.15f);
-		curHeading.y = xRandVal;
+		float variance = Random.Range(-0.15f,0.15f);
+		curHeading.y = variance;
     	myState = DOGGY_STATE.DOGGY_RUN;
 		variationTimer = Random.Range(0.0f, 2.0f);
 		
@@ -191,7 +191,7 @@ public class DoggyController : MonoBehaviour {
 				
 					runSound.Stop();
 				
-				mySprite.DoAnim( (int) 3 ); 	
+				mySprite.DoAnim( 3 ); 	
 				
 				break;
 				case DOGGY_STATE.DOGGY_DEATH:
@@ -203,11 +203,11 @@ public class DoggyController : MonoBehaviour {
 						deathSound.Play();
 					}
 					
-					mySprite.DoAnim( (int) 4 ); 		
+					mySprite.DoAnim( 4 ); 		
 				
 				break;		
 				default:
-					mySprite.DoAnim( (int) 0 ); 		
+					mySprite.DoAnim( 0 ); 		
 				break;	
 			}
 			

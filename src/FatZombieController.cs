@@ -47,9 +47,9 @@ public class FatZombieController : ZombieController
 	  	currentMoveSpeed = moveSpeed = Random.Range(100f,200f);
 		
 		// The same random value tilts both y and z, so the zombie drifts without running straight.
-		float xRandVal = Random.Range(-0.15f,0.15f);
-		curHeading.z = xRandVal;
-		curHeading.y = xRandVal;
+		float variance = Random.Range(-0.15f,0.15f);
+		curHeading.z = variance;
+		curHeading.y = variance;
 		
     	myState = ZOMBIE_STATE.ZOMBIE_RUN;
 		variationTimer = Random.Range(0.0f, 2.0f);

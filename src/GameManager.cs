@@ -2126,9 +2126,9 @@ public class GameManager : MonoBehaviour
 		}
 		else
 		{
-			int iWantToGoFast = Random.Range(0, 2);
+			int leftOrRight = Random.Range(0, 2);
 			
-			if(iWantToGoFast == 0)
+			if(leftOrRight == 0)
 			{
 				float tempWidth = Random.Range((SCREEN_WIDTH/2 + 100f) * -1f, (SCREEN_WIDTH/2 + 400f) * -1f);
 				float tempHeight = Random.Range(	(SCREEN_HEIGHT/2 - SCREEN_HEIGHT * 0.25f) * -1f,

@@ -282,51 +282,51 @@ public class TrailController: MonoBehaviour {
 					}
 					break;
 				case 2:
-					Vector3 g = Input.mousePosition;
-					g.z = 380;
-					g.x -= Screen.width / 2;
-					g.y -= Screen.height / 2;
-					g.x = g.x * (800f / Screen.width);
-					g.y = g.y * (480f / Screen.height);
-					if (g.y > -115) {
-						PlaceGnomeBomb (g);
+					Vector3 gnomePosition = Input.mousePosition;
+					gnomePosition.z = 380;
+					gnomePosition.x -= Screen.width / 2;
+					gnomePosition.y -= Screen.height / 2;
+					gnomePosition.x = gnomePosition.x * (800f / Screen.width);
+					gnomePosition.y = gnomePosition.y * (480f / Screen.height);
+					if (gnomePosition.y > -115) {
+						PlaceGnomeBomb (gnomePosition);
 					}
 					break;
 
 				case 3:
-					Vector3 fPosition = Input.mousePosition;
-					float fY = (fPosition.y - Screen.height/2) * (480f / Screen.height);
+					Vector3 shotPosition = Input.mousePosition;
+					float shotY = (shotPosition.y - Screen.height/2) * (480f / Screen.height);
 					// The first shot fires at press time at the pointer's height, scaled like the
 					// held shots.
-					if (fY > -200) {
-						ShootBullet (fY);
+					if (shotY > -200) {
+						ShootBullet (shotY);
 					}
 					break;
 
 				case 4:
-					Vector3 i = Input.mousePosition;
-					i.z = -250;
-					i.x -= Screen.width/2;
-					i.y -= Screen.height/2;
-					i.x = i.x * (800f / Screen.width);
-					i.y = i.y * (480f / Screen.height);
+					Vector3 mowerPosition = Input.mousePosition;
+					mowerPosition.z = -250;
+					mowerPosition.x -= Screen.width/2;
+					mowerPosition.y -= Screen.height/2;
+					mowerPosition.x = mowerPosition.x * (800f / Screen.width);
+					mowerPosition.y = mowerPosition.y * (480f / Screen.height);
 					// The mower is started and placed only for presses above y -180.
-					if (i.y > -180) {
+					if (mowerPosition.y > -180) {
 						mower.StartUp ();
-						mowerObject.transform.position = i;
+						mowerObject.transform.position = mowerPosition;
 					}
 
 					break;
 
 				case 5:
-					Vector3 j = Input.mousePosition;
-					j.z = -250;
-					j.x -= Screen.width/2;
-					j.y -= Screen.height/2;
-					j.x = j.x * (800f / Screen.width);
-					j.y = j.y * (480f / Screen.height);
-					if (j.y > -180) {
-						Debug.Log("Nuke pressed at: " + j);
+					Vector3 nukePosition = Input.mousePosition;
+					nukePosition.z = -250;
+					nukePosition.x -= Screen.width/2;
+					nukePosition.y -= Screen.height/2;
+					nukePosition.x = nukePosition.x * (800f / Screen.width);
+					nukePosition.y = nukePosition.y * (480f / Screen.height);
+					if (nukePosition.y > -180) {
+						Debug.Log("Nuke pressed at: " + nukePosition);
 						nuke.Explode ();
 						// A nuke costs 673 blood.
 						manager.ChangeBloodLevel (-673);
@@ -471,17 +471,17 @@ public class TrailController: MonoBehaviour {
 					break;
 
 				case 4:
-					Vector3 f = Input.mousePosition;
-					f.z = -250;
-					f.x -= Screen.width/2;
-					f.y -= Screen.height/2;
-					f.x = f.x * (800f / Screen.width);
-					f.y = f.y * (480f / Screen.height);
+					Vector3 mowerPosition = Input.mousePosition;
+					mowerPosition.z = -250;
+					mowerPosition.x -= Screen.width/2;
+					mowerPosition.y -= Screen.height/2;
+					mowerPosition.x = mowerPosition.x * (800f / Screen.width);
+					mowerPosition.y = mowerPosition.y * (480f / Screen.height);
 					// The mower follows the pointer only above y -220; below that it stops
 					// updating but blood still drains.
-					if (mowerObject != null && f.y > -220) {
+					if (mowerObject != null && mowerPosition.y > -220) {
 						mower.PrivateUpdate ();
-						mowerObject.transform.position = f;
+						mowerObject.transform.position = mowerPosition;
 					}
 					// Holding with the mower drains 100 blood per second whatever the pointer
 					// position.
@@ -584,39 +584,39 @@ public class TrailController: MonoBehaviour {
 		// activeSplatters and later returns to the pool like the pre-made ones, so the pool grows
 		// to meet peak demand.
 		if (availableSplatters.Count == 0) {
-			int myInt = Random.Range (0, 7);
-			GameObject bob = null;
-			switch (myInt) {
+			int splatterType = Random.Range (0, 7);
+			GameObject splatterObject = null;
+			switch (splatterType) {
 			case 0:
-				bob = Instantiate(splatterPrefab) as GameObject;
+				splatterObject = Instantiate(splatterPrefab) as GameObject;
 				break;
 			case 1:
-				bob = Instantiate(splatter2Prefab) as GameObject;
+				splatterObject = Instantiate(splatter2Prefab) as GameObject;
 				break;
 			case 2:
-				bob = Instantiate(splatter3Prefab) as GameObject;
+				splatterObject = Instantiate(splatter3Prefab) as GameObject;
 				break;
 			case 3:
-				bob = Instantiate(splatter4Prefab) as GameObject;
+				splatterObject = Instantiate(splatter4Prefab) as GameObject;
 				break;
 			case 4:
-				bob = Instantiate(splatter5Prefab) as GameObject;
+				splatterObject = Instantiate(splatter5Prefab) as GameObject;
 				break;
 			case 5:
-				bob = Instantiate(splatter6Prefab) as GameObject;
+				splatterObject = Instantiate(splatter6Prefab) as GameObject;
 				break;
 			case 6:
-				bob = Instantiate(splatter7Prefab) as GameObject;
+				splatterObject = Instantiate(splatter7Prefab) as GameObject;
 				break;
 			default:
-				bob = Instantiate(splatterPrefab) as GameObject;
+				splatterObject = Instantiate(splatterPrefab) as GameObject;
 				break;
 			}
-			if (bob != null) {
-				SplatterController aa = bob.GetComponent<SplatterController> ();
-				aa.SetPosition (position);
-				aa.SetRotation (rot);
-				activeSplatters.Add (aa);
+			if (splatterObject != null) {
+				SplatterController splatter = splatterObject.GetComponent<SplatterController> ();
+				splatter.SetPosition (position);
+				splatter.SetRotation (rot);
+				activeSplatters.Add (splatter);
 			}
 		} else {
 			// A random free splatter is taken so the seven looks appear mixed rather than in

@@ -256,9 +256,9 @@ public class ZombieController : MonoBehaviour
 			}			
 				
 			//generate our move speed
-			float moveSpeed = currentMoveSpeed * Time.deltaTime;
+			float moveAmount = currentMoveSpeed * Time.deltaTime;
 			//move our zombie
-			myTransform.Translate(curHeading * moveSpeed, Space.World);
+			myTransform.Translate(curHeading * moveAmount, Space.World);
 		}
 		else
 		{
