@@ -206,7 +206,7 @@ public class EndScreenController : MonoBehaviour
 		{
 			Debug.Log ("Do Move Collections On Screen");
 			// Slides left at 6000 units per second and then snaps to the rest x of 877.9681.
-			if (collectionsScreen.transform.position.x < 877.9681f)
+			if (collectionsScreen.transform.position.x < collectionsScreenPos.x)
 			{
 				Debug.Log("screen in position: " + collectionsScreen.transform.position.ToString());
 				collectionsScreen.transform.position = collectionsScreenPos;
@@ -221,7 +221,7 @@ public class EndScreenController : MonoBehaviour
 		if (doMoveCollectionsOffscreen)
 		{
 			// Slides right at 10000 units per second and then parks at x 2000.
-			if (collectionsScreen.transform.position.x > 2000)
+			if (collectionsScreen.transform.position.x > collectionsOffscreenPos.x)
 			{
 				collectionsScreen.transform.position = collectionsOffscreenPos;
 				doMoveCollectionsOffscreen = false;

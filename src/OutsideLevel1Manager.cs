@@ -230,10 +230,10 @@ public class OutsideLevel1Manager : GameManager {
 						}
 					
 
-						// A Freakout run that ends with life still at 99 counts as taking no
-						// damage.
+						// A Freakout run that ends with life still at the starting life counts
+						// as taking no damage.
 						if(currentTime <= 0){
-							if(currentLife == 99){
+							if(currentLife == Manager.Instance().life){
 								Manager.Instance().UnlockFreakoutWithoutDamage();
 							}
 							if(mapType == 0){
@@ -362,7 +362,7 @@ public class OutsideLevel1Manager : GameManager {
 				howlPlayed = true;
 				generatingPack = true;
 				currentPackSize = 0;
-				maxPackSize = UnityEngine.Random.Range(4, 9);
+				maxPackSize = Random.Range(4, 9);
 				SetPackSize(maxPackSize);
 			}
 			if(generatingPack && currentPackSize < maxPackSize){

@@ -58,7 +58,7 @@ public class ParalaxForegroundScript : MonoBehaviour {
 		float y = Random.Range(minY, maxY);
 		
 		// Fixed depth of -400 so props sit in front of the scene.
-		float z = 0.0f-400.0f;
+		float z = -400.0f;
 		
 		return new Vector3(x, y, z);
 	}
@@ -67,7 +67,7 @@ public class ParalaxForegroundScript : MonoBehaviour {
 		float x = Random.Range(minX, maxX);
 		float y = Random.Range(minY, maxY);
 		
-		float z = 0.0f-400.0f;
+		float z = -400.0f;
 		
 		return new Vector3(x, y, z);
 	}
