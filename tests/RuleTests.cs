@@ -1,4 +1,4 @@
-// Tests of the rules that the jobs rest on, grouped by part, played as in JobTests.
+// Tests of the rules that the game rests on, grouped by part, played as in GameplayTests.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -282,7 +282,7 @@ public class GrannyRules
 	}
 }
 
-public class MendTests
+public class RegressionTests
 {
 	[Fact]
 	public void TheEndScreensMenuButtonLoadsTheMenu()

@@ -1,11 +1,11 @@
-// One test a job of the game, each played through the example as a player plays it.
+// One test for each thing the game does, each played through the example as a player plays it.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameplayTests
 {
 	[Fact]
 	public void MenuRunsTheSplashOnFirstLaunchThenGoesStraightToTheMainMenu()
